@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Stores;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using Firebase.Analytics;

@@ -1,0 +1,141 @@
+// The start: does the engine's host part. It registers the two scenes, loads scene 0, then reads
+// typed commands from standard input and runs one frame of 1/60 s after each.
+using System;
+using System.Globalization;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Player
+{
+    public const float step = 1 / 60F;
+
+    public static void Main()
+    {
+        Start();
+        string line;
+        while (!Engine.quit && (line = Console.ReadLine()) != null)
+            Command(line);
+        PlayerPrefs.Save();
+    }
+
+    public static void Start()
+    {
+        Scenes.Register();
+        Application.LoadLevel(0);
+        // The scene loads at the end of the first frame; the ad object that its Start adds starts
+        // in the third.
+        for (int i = 0; i < 3; i++)
+            Engine.Step(step);
+    }
+
+    /// <summary>
+    /// tap X Y, back, press Type.Method [arg], wait S or look.
+    /// </summary>
+    public static void Command(string line)
+    {
+        string[] words = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+            return;
+        switch (words[0])
+        {
+            case "tap":
+                Vector2 position = new Vector2(Number(words[1]), Number(words[2]));
+                Input.touches = new Touch[] { new Touch { position = position, phase = TouchPhase.Began } };
+                break;
+            case "back":
+                Input.keys.Add(KeyCode.Escape);
+                break;
+            case "press":
+                Press(words[1], words.Length > 2 ? words[2] : null);
+                break;
+            case "wait":
+                for (int i = 1; i < Math.Round(Number(words[1]) / step); i++)
+                    Engine.Step(step);
+                break;
+            case "look":
+                Look();
+                break;
+            default:
+                Console.WriteLine("unknown command: " + line + " (tap X Y, back, press Type.Method [arg], wait S, look)");
+                return;
+        }
+        Engine.Step(step);
+    }
+
+    static float Number(string word)
+    {
+        return float.Parse(word, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// Calls the public method on the active component of that type, as a UI button does.
+    /// </summary>
+    static void Press(string target, string argument)
+    {
+        string[] names = target.Split('.');
+        foreach (GameObject gameObject in Engine.objects.ToArray())
+        {
+            foreach (Component component in gameObject.GetComponents<Component>())
+            {
+                if (!gameObject.activeInHierarchy || component.GetType().Name != names[0])
+                    continue;
+                foreach (MethodInfo method in component.GetType().GetMethods())
+                {
+                    ParameterInfo[] parameters = method.GetParameters();
+                    if (method.Name != names[names.Length - 1] || parameters.Length != (argument == null ? 0 : 1))
+                        continue;
+                    object[] arguments = argument == null ? null : new object[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) };
+                    try
+                    {
+                        method.Invoke(component, arguments);
+                    }
+                    catch (TargetInvocationException e)
+                    {
+                        ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                    }
+                    return;
+                }
+            }
+        }
+        Console.WriteLine("nothing to press: " + target);
+    }
+
+    /// <summary>
+    /// Prints what the screen shows: panels, buttons, texts, images, playing sounds, played
+    /// animations and the insects that the camera shows, at their screen positions.
+    /// </summary>
+    public static void Look()
+    {
+        Camera camera = Camera.main;
+        foreach (GameObject gameObject in Engine.objects)
+        {
+            if (!gameObject.activeInHierarchy)
+                continue;
+            if (gameObject.GetComponent<CanvasGroup>() != null)
+                Console.WriteLine("panel " + gameObject.name);
+            Button button = gameObject.GetComponent<Button>();
+            if (button != null && button.enabled)
+                Console.WriteLine("button " + gameObject.name);
+            Text text = gameObject.GetComponent<Text>();
+            if (text != null)
+                Console.WriteLine("text " + gameObject.name + ": " + text.text.Replace("\n", "\\n"));
+            Image image = gameObject.GetComponent<Image>();
+            if (image != null && image.enabled)
+                Console.WriteLine("image " + gameObject.name);
+            foreach (AudioSource sound in gameObject.GetComponents<AudioSource>())
+            {
+                if (sound.isPlaying)
+                    Console.WriteLine("sound " + gameObject.name);
+            }
+            Animation animation = gameObject.GetComponent<Animation>();
+            if (animation != null && animation.played != null)
+                Console.WriteLine("animation " + gameObject.name + ": " + animation.played);
+            Vector3 point = camera.WorldToScreenPoint(gameObject.transform.position);
+            bool shown = (camera.cullingMask & (1 << gameObject.layer)) != 0 && point.x >= 0 && point.x <= Screen.width && point.y >= 0 && point.y <= Screen.height;
+            if ((gameObject.tag == "Beetle" || gameObject.tag == "Hornet") && shown)
+                Console.WriteLine("insect " + gameObject.tag + " " + gameObject.name.Replace("(Clone)", "") + " at " + Math.Round(point.x) + " " + Math.Round(point.y));
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using GoogleMobileAds.Api;
+using UnityEngine;
+using Firebase.Analytics;
+
+/// <summary>
+/// The AdMob rewarded video; GoogleMobileAdsBanner.InitAdmobFirstScene adds it to the kept ad
+/// object.
+/// </summary>
+public class GoogleMobileAdsRewarded : MonoBehaviour
+{
+    public static GoogleMobileAdsRewarded instance = null;
+
+    public delegate void RewardResulVoidtDelegate();
+
+    public const string cstrAdmobRewarded_bsk = "YOUR_ADMOB_REWARDED_AD_UNIT_ID";
+
+    private RewardedAd rewardedAd;
+
+    RewardResulVoidtDelegate r1;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    void Start()
+    {
+        RequestRewarded();
+    }
+
+    public void RequestRewarded()
+    {
+        rewardedAd = new RewardedAd(cstrAdmobRewarded_bsk);
+        rewardedAd.OnUserEarnedReward += HandleUserEarnedReward;
+        // A shown video can't be shown again, so a new one is requested after each close.
+        rewardedAd.OnAdClosed += HandleOnAdClosed;
+        AdRequest.Builder n1 = new AdRequest.Builder();
+        n1.AddTestDevice(GameGlobalsDS.cstrAdmobTestDevice);
+        rewardedAd.LoadAd(n1.Build());
+    }
+
+    /// <summary>
+    /// Shows the video when one is loaded; the callback runs when the reward is earned.
+    /// </summary>
+    public bool showAd(RewardResulVoidtDelegate r1In)
+    {
+        if (!isVideoLoaded())
+            return false;
+        r1 = r1In;
+        FirebaseAnalytics.LogEvent("show_rewarded_video");
+        rewardedAd.Show();
+        return true;
+    }
+
+    public void HandleUserEarnedReward(object sender, System.EventArgs args)
+    {
+        if (r1 != null)
+        {
+            r1();
+        }
+    }
+
+    public void HandleOnAdClosed(object sender, System.EventArgs args)
+    {
+        RequestRewarded();
+    }
+
+    public bool isVideoLoaded()
+    {
+        return (rewardedAd != null) && rewardedAd.IsLoaded();
+    }
+
+    public static bool isVideoLoadedStatic()
+    {
+        return (instance != null) && instance.isVideoLoaded();
+    }
+}

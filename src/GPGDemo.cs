@@ -25,6 +25,7 @@ public class GPGDemo : MonoBehaviour
 	public GameObject goCarLb, goBikeLb;
 
 	void SetStatus(string s1) {
+		txtStatus.text = s1;
 	}
 
 	void Start () {

@@ -59,11 +59,21 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
+        /// <summary>
+        /// When the service has no ad to give, loads fail; only a test sets it.
+        /// </summary>
+        public static bool noFill = false;
         protected string kind;
         protected bool loaded = false;
 
         public void LoadAd(AdRequest request)
         {
+            if (noFill)
+            {
+                if (OnAdFailedToLoad != null)
+                    OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+                return;
+            }
             loaded = true;
             Console.WriteLine("[Google Mobile Ads] " + kind + " loaded" + (request.testDevices.Count > 0 ? " for test device " + string.Join(", ", request.testDevices) : ""));
             if (OnAdLoaded != null)

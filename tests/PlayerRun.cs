@@ -1,0 +1,160 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test is a new run of the player: the statics as at start-up, fresh prefs, a fixed seed,
+/// and the console captured.
+/// </summary>
+public abstract class PlayerRun
+{
+    static Dictionary<FieldInfo, object> startUp;
+    StringWriter output = new StringWriter();
+
+    protected PlayerRun()
+    {
+        Console.SetOut(output);
+        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "playerprefs-tests.txt");
+        File.Delete(PlayerPrefs.path);
+        StartAgain();
+    }
+
+    /// <summary>
+    /// Starts the player again, as a new process would, keeping only the prefs file.
+    /// </summary>
+    protected void StartAgain()
+    {
+        string prefs = PlayerPrefs.path;
+        if (startUp == null)
+        {
+            startUp = new Dictionary<FieldInfo, object>();
+            foreach (Type type in Types())
+                RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+            foreach (FieldInfo field in Fields())
+                startUp[field] = field.GetValue(null);
+        }
+        foreach (KeyValuePair<FieldInfo, object> pair in startUp)
+        {
+            pair.Key.SetValue(null, pair.Value);
+            if (pair.Value is IList)
+                ((IList)pair.Value).Clear();
+            if (pair.Value is IDictionary)
+                ((IDictionary)pair.Value).Clear();
+        }
+        PlayerPrefs.path = prefs;
+        UnityEngine.Random.InitState(7);
+        Player.Start();
+    }
+
+    static IEnumerable<Type> Types()
+    {
+        foreach (Assembly assembly in new Assembly[] { typeof(GameController).Assembly, typeof(Engine).Assembly, typeof(Player).Assembly })
+        {
+            foreach (Type type in assembly.GetTypes())
+            {
+                if (!type.ContainsGenericParameters)
+                    yield return type;
+            }
+        }
+    }
+
+    static IEnumerable<FieldInfo> Fields()
+    {
+        foreach (Type type in Types())
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!field.IsLiteral && !field.IsInitOnly)
+                    yield return field;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Runs the commands and returns what they printed.
+    /// </summary>
+    protected string Run(params string[] commands)
+    {
+        int from = output.GetStringBuilder().Length;
+        foreach (string command in commands)
+            Player.Command(command);
+        return output.ToString().Substring(from);
+    }
+
+    protected static T Find<T>() where T : Component
+    {
+        foreach (GameObject gameObject in Engine.objects)
+        {
+            if (gameObject.activeInHierarchy && gameObject.GetComponent<T>() != null)
+                return gameObject.GetComponent<T>();
+        }
+        return null;
+    }
+
+    protected static GameObject Named(string name)
+    {
+        return Engine.objects.Find(o => o.name == name);
+    }
+
+    protected static bool Shown(string name)
+    {
+        GameObject gameObject = Named(name);
+        return gameObject != null && gameObject.activeInHierarchy;
+    }
+
+    /// <summary>
+    /// Insects that the camera shows, with the given tag.
+    /// </summary>
+    protected static List<GameObject> Insects(string tag = "Beetle")
+    {
+        List<GameObject> insects = new List<GameObject>();
+        foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag(tag))
+        {
+            Vector3 point = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+            if ((Camera.main.cullingMask & (1 << gameObject.layer)) != 0 && point.y > 0 && point.y < Screen.height - 20)
+                insects.Add(gameObject);
+        }
+        return insects;
+    }
+
+    protected string Tap(GameObject insect)
+    {
+        Vector3 point = Camera.main.WorldToScreenPoint(insect.transform.position);
+        return Run("tap " + point.x + " " + point.y);
+    }
+
+    protected string Play()
+    {
+        return Run("press MainMenu.PlayButtonEvent", "wait 1");
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds; with smash, taps every beetle that shows and
+    /// closes the notices.
+    /// </summary>
+    protected void Until(Func<bool> condition, bool smash = false, float seconds = 120)
+    {
+        for (float time = Time.time; !condition(); )
+        {
+            Assert.True(Time.time - time < seconds, "waited " + seconds + " s");
+            if (smash && Insects().Count > 0)
+                Tap(Insects()[0]);
+            else if (smash && Shown("In Game Panel"))
+                Run("press GameController.SetPaused false");
+            else
+                Engine.Step(Player.step);
+        }
+    }
+
+    protected static int Score()
+    {
+        return int.Parse(Named("Score").GetComponent<UnityEngine.UI.Text>().text.Substring(6));
+    }
+}

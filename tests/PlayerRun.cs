@@ -18,19 +18,26 @@ public abstract class PlayerRun
     static Dictionary<FieldInfo, object> startUp;
     StringWriter output = new StringWriter();
 
+    protected string started;
+    bool running = false;
+
     protected PlayerRun()
     {
         Console.SetOut(output);
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "playerprefs-tests.txt");
         File.Delete(PlayerPrefs.path);
-        StartAgain();
+        started = StartAgain();
     }
 
     /// <summary>
-    /// Starts the player again, as a new process would, keeping only the prefs file.
+    /// Ends the run and starts the player again, as a new process would; only the prefs file
+    /// stays.
     /// </summary>
-    protected void StartAgain()
+    protected string StartAgain()
     {
+        if (running)
+            PlayerPrefs.Save();
+        running = true;
         string prefs = PlayerPrefs.path;
         if (startUp == null)
         {
@@ -50,7 +57,7 @@ public abstract class PlayerRun
         }
         PlayerPrefs.path = prefs;
         UnityEngine.Random.InitState(7);
-        Player.Start();
+        return Printed(Player.Start);
     }
 
     static IEnumerable<Type> Types()
@@ -82,9 +89,13 @@ public abstract class PlayerRun
     /// </summary>
     protected string Run(params string[] commands)
     {
+        return Printed(() => Array.ForEach(commands, Player.Command));
+    }
+
+    protected string Printed(Action action)
+    {
         int from = output.GetStringBuilder().Length;
-        foreach (string command in commands)
-            Player.Command(command);
+        action();
         return output.ToString().Substring(from);
     }
 
@@ -139,18 +150,26 @@ public abstract class PlayerRun
     /// Runs frames until the condition holds; with smash, taps every beetle that shows and
     /// closes the notices.
     /// </summary>
-    protected void Until(Func<bool> condition, bool smash = false, float seconds = 120)
+    protected string Until(Func<bool> condition, bool smash = false, float seconds = 120)
     {
-        for (float time = Time.time; !condition(); )
+        return Printed(() =>
         {
-            Assert.True(Time.time - time < seconds, "waited " + seconds + " s");
-            if (smash && Insects().Count > 0)
-                Tap(Insects()[0]);
-            else if (smash && Shown("In Game Panel"))
-                Run("press GameController.SetPaused false");
-            else
-                Engine.Step(Player.step);
-        }
+            for (float time = Time.time; !condition(); )
+            {
+                Assert.True(Time.time - time < seconds, "waited " + seconds + " s");
+                if (smash && Insects().Count > 0)
+                    Tap(Insects()[0]);
+                else if (smash && Shown("In Game Panel"))
+                    Run("press GameController.SetPaused false");
+                else
+                    Engine.Step(Player.step);
+            }
+        });
+    }
+
+    protected static bool GameOver()
+    {
+        return Shown("Game Over Panel");
     }
 
     protected static int Score()

@@ -75,11 +75,11 @@ public static class Player
     static void Press(string target, string argument)
     {
         string[] names = target.Split('.');
-        foreach (GameObject gameObject in Engine.objects.ToArray())
+        foreach (GameObject gameObject in Engine.objects.FindAll(o => o.activeInHierarchy))
         {
             foreach (Component component in gameObject.GetComponents<Component>())
             {
-                if (!gameObject.activeInHierarchy || component.GetType().Name != names[0])
+                if (component.GetType().Name != names[0])
                     continue;
                 foreach (MethodInfo method in component.GetType().GetMethods())
                 {

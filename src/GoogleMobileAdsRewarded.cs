@@ -1,6 +1,5 @@
 using GoogleMobileAds.Api;
 using UnityEngine;
-using Firebase.Analytics;
 
 /// <summary>
 /// The AdMob rewarded video; GoogleMobileAdsBanner.InitAdmobFirstScene adds it to the kept ad
@@ -47,7 +46,6 @@ public class GoogleMobileAdsRewarded : MonoBehaviour
         if (!isVideoLoaded())
             return false;
         r1 = r1In;
-        FirebaseAnalytics.LogEvent("show_rewarded_video");
         rewardedAd.Show();
         return true;
     }

@@ -150,13 +150,13 @@ public abstract class PlayerRun
     /// Runs frames until the condition holds; with smash, taps every beetle that shows and
     /// closes the notices.
     /// </summary>
-    protected string Until(Func<bool> condition, bool smash = false, float seconds = 120)
+    protected string Until(Func<bool> condition, bool smash = false)
     {
         return Printed(() =>
         {
             for (float time = Time.time; !condition(); )
             {
-                Assert.True(Time.time - time < seconds, "waited " + seconds + " s");
+                Assert.True(Time.time - time < 120, "waited two minutes");
                 if (smash && Insects().Count > 0)
                     Tap(Insects()[0]);
                 else if (smash && Shown("In Game Panel"))

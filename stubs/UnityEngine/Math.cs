@@ -98,10 +98,6 @@ namespace UnityEngine
             return (a - b).magnitude;
         }
 
-        public override string ToString()
-        {
-            return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")";
-        }
     }
 
     public struct Quaternion

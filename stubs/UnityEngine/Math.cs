@@ -97,7 +97,6 @@ namespace UnityEngine
         {
             return (a - b).magnitude;
         }
-
     }
 
     public struct Quaternion

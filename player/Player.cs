@@ -108,7 +108,6 @@ public static class Player
     /// </summary>
     public static void Look()
     {
-        Camera camera = Camera.main;
         foreach (GameObject gameObject in Engine.objects)
         {
             if (!gameObject.activeInHierarchy)
@@ -132,10 +131,20 @@ public static class Player
             Animation animation = gameObject.GetComponent<Animation>();
             if (animation != null && animation.played != null)
                 Console.WriteLine("animation " + gameObject.name + ": " + animation.played);
-            Vector3 point = camera.WorldToScreenPoint(gameObject.transform.position);
-            bool shown = (camera.cullingMask & (1 << gameObject.layer)) != 0 && point.x >= 0 && point.x <= Screen.width && point.y >= 0 && point.y <= Screen.height;
-            if ((gameObject.tag == "Beetle" || gameObject.tag == "Hornet") && shown)
+            if ((gameObject.tag == "Beetle" || gameObject.tag == "Hornet") && Shows(gameObject))
+            {
+                Vector3 point = Camera.main.WorldToScreenPoint(gameObject.transform.position);
                 Console.WriteLine("insect " + gameObject.tag + " " + gameObject.name.Replace("(Clone)", "") + " at " + Math.Round(point.x) + " " + Math.Round(point.y));
+            }
         }
+    }
+
+    /// <summary>
+    /// Whether the camera shows the object: its layer is in the culling mask and it is on screen.
+    /// </summary>
+    public static bool Shows(GameObject gameObject)
+    {
+        Vector3 point = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+        return (Camera.main.cullingMask & (1 << gameObject.layer)) != 0 && point.x >= 0 && point.x <= Screen.width && point.y >= 0 && point.y <= Screen.height;
     }
 }

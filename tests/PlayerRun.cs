@@ -125,14 +125,7 @@ public abstract class PlayerRun
     /// </summary>
     protected static List<GameObject> Insects(string tag = "Beetle")
     {
-        List<GameObject> insects = new List<GameObject>();
-        foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag(tag))
-        {
-            Vector3 point = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-            if ((Camera.main.cullingMask & (1 << gameObject.layer)) != 0 && point.y > 0 && point.y < Screen.height - 20)
-                insects.Add(gameObject);
-        }
-        return insects;
+        return new List<GameObject>(GameObject.FindGameObjectsWithTag(tag)).FindAll(Player.Shows);
     }
 
     protected string Tap(GameObject insect)

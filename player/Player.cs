@@ -41,17 +41,21 @@ public static class Player
         switch (words[0])
         {
             case "tap":
-                Vector2 position = new Vector2(Number(words[1]), Number(words[2]));
-                Input.touches = new Touch[] { new Touch { position = position, phase = TouchPhase.Began } };
+                if (words.Length < 3 || !Number(words[1], out float x) || !Number(words[2], out float y))
+                    goto default;
+                Input.touches = new Touch[] { new Touch { position = new Vector2(x, y), phase = TouchPhase.Began } };
                 break;
             case "back":
                 Input.keys.Add(KeyCode.Escape);
                 break;
             case "press":
-                Press(words[1], words.Length > 2 ? words[2] : null);
+                if (words.Length < 2 || !Press(words[1], words.Length > 2 ? words[2] : null))
+                    goto default;
                 break;
             case "wait":
-                for (int i = 1; i < Math.Round(Number(words[1]) / step); i++)
+                if (words.Length < 2 || !Number(words[1], out float seconds))
+                    goto default;
+                for (int i = 1; i < Math.Round(seconds / step); i++)
                     Engine.Step(step);
                 break;
             case "look":
@@ -64,15 +68,16 @@ public static class Player
         Engine.Step(step);
     }
 
-    static float Number(string word)
+    static bool Number(string word, out float number)
     {
-        return float.Parse(word, CultureInfo.InvariantCulture);
+        return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
     }
 
     /// <summary>
-    /// Calls the public method on the active component of that type, as a UI button does.
+    /// Calls the public method on the active component of that type, as a UI button does. False when
+    /// the argument can't be read as the method's parameter type.
     /// </summary>
-    static void Press(string target, string argument)
+    static bool Press(string target, string argument)
     {
         string[] names = target.Split('.');
         foreach (GameObject gameObject in Engine.objects.FindAll(o => o.activeInHierarchy))
@@ -86,7 +91,15 @@ public static class Player
                     ParameterInfo[] parameters = method.GetParameters();
                     if (method.Name != names[names.Length - 1] || parameters.Length != (argument == null ? 0 : 1))
                         continue;
-                    object[] arguments = argument == null ? null : new object[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) };
+                    object[] arguments;
+                    try
+                    {
+                        arguments = argument == null ? null : new object[] { Convert.ChangeType(argument, parameters[0].ParameterType, CultureInfo.InvariantCulture) };
+                    }
+                    catch (Exception)
+                    {
+                        return false;
+                    }
                     try
                     {
                         method.Invoke(component, arguments);
@@ -95,11 +108,12 @@ public static class Player
                     {
                         ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                     }
-                    return;
+                    return true;
                 }
             }
         }
         Console.WriteLine("nothing to press: " + target);
+        return true;
     }
 
     /// <summary>

@@ -28,10 +28,10 @@ public class GameTests : PlayerRun
                 cleared = -1;
             }
             field.AddRange(GameObject.FindGameObjectsWithTag("Hornet"));
+            int level = Number("Level");
             foreach (GameObject insect in field)
             {
                 kinds.Add(insect.name);
-                int level = int.Parse(Named("Level").GetComponent<UnityEngine.UI.Text>().text.Substring(6));
                 if (insect.name == "Beetle(Clone)" && seen.Add(insect))
                     Assert.Equal((game.minWaveSpeed + level / 100F) * 33, insect.GetComponent<Animator>().speed, 3);
             }

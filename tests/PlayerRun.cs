@@ -167,6 +167,14 @@ public abstract class PlayerRun
 
     protected static int Score()
     {
-        return int.Parse(Named("Score").GetComponent<UnityEngine.UI.Text>().text.Substring(6));
+        return Number("Score");
+    }
+
+    /// <summary>
+    /// The number after the word on a HUD label: "Score 12", "LeveL 2".
+    /// </summary>
+    protected static int Number(string label)
+    {
+        return int.Parse(Named(label).GetComponent<UnityEngine.UI.Text>().text.Substring(6));
     }
 }

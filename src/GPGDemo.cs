@@ -119,9 +119,6 @@ public class GPGDemo : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// bIsBike does not change which leaderboard is shown here.
-	/// </summary>
 	public void OnShowLeaderBoard(bool bIsBike)
 	{
 		FirebaseAnalytics.LogEvent ("show_leaderboard");
@@ -133,7 +130,7 @@ public class GPGDemo : MonoBehaviour
 			LogIn();
 			return;
 		}
-		((PlayGamesPlatform)Social.Active).ShowLeaderboardUI("YOUR_BIKE_LEADERBOARD_ID");
+		((PlayGamesPlatform)Social.Active).ShowLeaderboardUI(bIsBike? "YOUR_BIKE_LEADERBOARD_ID": "YOUR_CAR_LEADERBOARD_ID");
 		return;
 	}
 

@@ -180,7 +180,9 @@ public class GoogleMobileAdsBanner : MonoBehaviour
         print("HandleAdClosed event received");
         if (r1 != null)
         {
-            r1();
+            GoogleMobileAdsRewarded.RewardResulVoidtDelegate r1Done = r1;
+            r1 = null;
+            r1Done();
         }
         RequestInterstitial();
     }

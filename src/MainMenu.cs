@@ -111,9 +111,7 @@ public class MainMenu : MonoBehaviour {
 
 		this.loadingPanel.gameObject.SetActive(true);
 
-		// This sets the speed of show_panel on the main panel, but the clip that plays is the one
-		// on the loading panel.
-		this.mainPanel.GetComponent<Animation>()["show_panel"].speed = 1.5f;
+		this.loadingPanel.GetComponent<Animation>()["show_panel"].speed = 1.5f;
 		this.loadingPanel.GetComponent<Animation>().Play("show_panel");
 
 		// Waits for the show_panel clip to finish before loading scene 1.

@@ -30,8 +30,9 @@ public class ServiceTests : PlayerRun
     {
         GPGDemo.OnAddScoreToLeaderBoard(42, true);
         GPGDemo.OnAchievement("achievement_1");
-        string shown = Run("press GPGDemo.btnLeaderboardCar", "press GPGDemo.OnShowAchievements", "press MainMenu.RecordsButtonEvent", "press GPGDemo.doLoadAchievements");
+        string shown = Run("press GPGDemo.btnLeaderboardBike", "press GPGDemo.btnLeaderboardCar", "press GPGDemo.OnShowAchievements", "press MainMenu.RecordsButtonEvent", "press GPGDemo.doLoadAchievements");
         Assert.Contains("leaderboard YOUR_BIKE_LEADERBOARD_ID: 42", shown);
+        Assert.Contains("leaderboard YOUR_CAR_LEADERBOARD_ID: no score", shown);
         Assert.Contains("achievement_1 100%", shown);
         Assert.Contains("show_leaderboard_mainmenu", shown);
         Assert.Contains("Got 1 achievement instances", shown);
@@ -73,11 +74,12 @@ public class ServiceTests : PlayerRun
     }
 
     [Fact]
-    public void InterstitialRunsItsCallbackWhenClosedAndAnotherIsRequested()
+    public void InterstitialRunsItsCallbackOnceWhenClosedAndAnotherIsRequested()
     {
-        bool closed = false;
-        string shown = Printed(() => GoogleMobileAdsBanner.instance.ShowInterstitial(() => closed = true));
-        Assert.True(closed);
+        int closed = 0;
+        string shown = Printed(() => GoogleMobileAdsBanner.instance.ShowInterstitial(() => closed++));
+        GoogleMobileAdsBanner.instance.HandleOnAdClosed(null, System.EventArgs.Empty);
+        Assert.Equal(1, closed);
         Assert.Contains("interstitial played", shown);
         Assert.Contains("interstitial loaded", shown);
         Assert.True(GoogleMobileAdsBanner.instance.IsInterstitialLoaded());

@@ -75,11 +75,11 @@ public class SmartBeetle : Beetle
         {
             case 0:
                 {
-                    return 1 - (float)(Mathf.Cos(value * Mathf.PI * 0.5f));
+                    return 1 - Mathf.Cos(value * Mathf.PI * 0.5f);
                 }
             case 1:
                 {
-                    return (float)Mathf.Sin(value * Mathf.PI * 0.5f);
+                    return Mathf.Sin(value * Mathf.PI * 0.5f);
                 }
             case 2:
                 {

@@ -23,7 +23,7 @@ public class TrianglePath:BasePath
         float y = curentPosition.y - speed;
 
         // asin(sin) gives a triangle wave of amplitude a1 and period a2 along y.
-        x = startPosition.x + (float)(2 * (args.a1 / Mathf.PI) * Mathf.Asin(Mathf.Sin((2 * Mathf.PI / args.a2) * y)));
+        x = startPosition.x + 2 * (args.a1 / Mathf.PI) * Mathf.Asin(Mathf.Sin((2 * Mathf.PI / args.a2) * y));
         return new Vector3(x, y, 0);
     }
 

@@ -497,9 +497,7 @@ public class GameController : MonoBehaviour {
     bool m_bInGamePanel_Temp = false;
     bool bAdTriggered;
     IEnumerator ShowGameOver(float seconds) {
-        bool bCanShowInter = false;
-
-        bCanShowInter = GoogleMobileAdsBanner.instance.IsInterstitialLoaded();
+        bool bCanShowInter = GoogleMobileAdsBanner.instance.IsInterstitialLoaded();
 
         VanishingText.text = string.Format(cstrBeforeInterstitialAdvert, "Game Over");
         GOTextVanishingGameObject.SetActive(bCanShowInter);
@@ -558,9 +556,7 @@ public class GameController : MonoBehaviour {
     IEnumerator ImplemSetPausedV2(bool paused, bool bInGamePanel)
     {
 
-        bool bCanShowInter = false;
-
-        bCanShowInter = GoogleMobileAdsBanner.instance.IsInterstitialLoaded();
+        bool bCanShowInter = GoogleMobileAdsBanner.instance.IsInterstitialLoaded();
 
         VanishingText.text = string.Format(cstrBeforeInterstitialAdvert, "Achievement!!!");
         GOTextVanishingGameObject.SetActive(bCanShowInter);

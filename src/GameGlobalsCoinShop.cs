@@ -200,9 +200,7 @@ public class GameGlobalsCoinShop
         m_sbOpenCoinShop = false;
         m_strLevel = null;
         iLevelBuildIndex = iLevelBuildIndexIn;
-        bool b9 = false;
-        b9 = (iLevelBuildIndex <= (m_siLevelsBeforeAdShow + 1));
-        if (m_siRemoveAds == 1 || b9)
+        if (m_siRemoveAds == 1 || iLevelBuildIndex <= (m_siLevelsBeforeAdShow + 1))
         {
             SceneManager.LoadScene(iLevelBuildIndex);
         }
@@ -231,11 +229,9 @@ public class GameGlobalsCoinShop
         m_strLevel = strLevel;
         // -1 marks no build index, so startGameEtc loads by name.
         iLevelBuildIndex = -1;
-        bool b9 = false;
         // Substring test against the list above: "Lv 10" does not match, but any fragment of a
         // listed name, such as "Lv", does.
-        b9 = (getCheckIfSkip().Contains(strLevel));
-        if (m_siRemoveAds == 1 || b9)
+        if (m_siRemoveAds == 1 || getCheckIfSkip().Contains(strLevel))
         {
             SceneManager.LoadScene(strLevel, LoadSceneMode.Single);
         }
@@ -311,11 +307,8 @@ public class GameGlobalsCoinShop
     {
         string strCoinsYesNo;
         string strAdYesNo;
-        bool b2 = false;
-        bool b3 = false;
-
-        b3 = PlayerPrefs.GetInt("remove_ads", 0)==1;
-        b2 = (getCoinMultiplier() == 2);
+        bool b3 = PlayerPrefs.GetInt("remove_ads", 0)==1;
+        bool b2 = (getCoinMultiplier() == 2);
 
         strCoinsYesNo = b2?"You Own it!":"Not Yet Got";
         strAdYesNo = b3?"Removed":"Not yet Removed";

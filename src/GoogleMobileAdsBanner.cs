@@ -25,11 +25,6 @@ public class GoogleMobileAdsBanner : MonoBehaviour
     void Awake()
     {
         instance = this;
-
-        AdRequest.Builder n1 = new AdRequest.Builder();
-        n1.AddTestDevice(GameGlobalsDS.cstrAdmobTestDevice);
-        AdRequest request = n1.Build();
-       
     }
 
 

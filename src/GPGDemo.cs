@@ -24,8 +24,8 @@ public class GPGDemo : MonoBehaviour
 
 	public GameObject goCarLb, goBikeLb;
 
-	void SetStatus(string s1) {
-		txtStatus.text = s1;
+	void SetStatus(string strStatus) {
+		txtStatus.text = strStatus;
 	}
 
 	void Start () {

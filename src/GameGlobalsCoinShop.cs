@@ -52,9 +52,9 @@ public class GameGlobalsCoinShop
         return Purchaser.getCoinMultiplier();
     }
 
-    private void AddCoins(int iCoins, bool b1)
+    private void AddCoins(int iCoins, bool bDoubler)
     {
-        Purchaser.AddCoins(iCoins, b1, null);
+        Purchaser.AddCoins(iCoins, bDoubler, null);
     }
 
     private int getCoins()
@@ -307,16 +307,16 @@ public class GameGlobalsCoinShop
     {
         string strCoinsYesNo;
         string strAdYesNo;
-        bool b3 = PlayerPrefs.GetInt("remove_ads", 0)==1;
-        bool b2 = (getCoinMultiplier() == 2);
+        bool bAdsRemoved = PlayerPrefs.GetInt("remove_ads", 0)==1;
+        bool bOwnDoubler = (getCoinMultiplier() == 2);
 
-        strCoinsYesNo = b2?"You Own it!":"Not Yet Got";
-        strAdYesNo = b3?"Removed":"Not yet Removed";
+        strCoinsYesNo = bOwnDoubler?"You Own it!":"Not Yet Got";
+        strAdYesNo = bAdsRemoved?"Removed":"Not yet Removed";
 
         if (btnRemoveForced != null)
-            btnRemoveForced.enabled = !b3;
+            btnRemoveForced.enabled = !bAdsRemoved;
         if (btnCoins2x != null)
-            btnCoins2x.enabled = !b2;
+            btnCoins2x.enabled = !bOwnDoubler;
 
         string strText = string.Format(fmt2, strCoinsYesNo, strAdYesNo, getCoins().ToString());
         if (textCoinsEtc != null)

@@ -12,7 +12,7 @@ public class GoogleMobileAdsBanner : MonoBehaviour
 
     private BannerView bannerView;
 
-    GoogleMobileAdsRewarded.RewardResulVoidtDelegate r1;
+    GoogleMobileAdsRewarded.RewardResulVoidtDelegate adDoneCallback;
 
     public const string cstrAdmobBanner_bsk = "YOUR_ADMOB_BANNER_AD_UNIT_ID";
     public const string cstrAdmobInter_bsk = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
@@ -55,12 +55,12 @@ public class GoogleMobileAdsBanner : MonoBehaviour
     /// The banner shows only when asked, adverts are enabled globally and forced ads are not
     /// removed; every other case hides it.
     /// </summary>
-    public void showBanner(bool b1)
+    public void showBanner(bool bShow)
     {
-        b1 = (b1 && GameGlobalsDS.m_sbShowAdverts);
+        bShow = (bShow && GameGlobalsDS.m_sbShowAdverts);
         if (Purchaser.removeForcedAds())
-            b1 = false;
-        if (b1)
+            bShow = false;
+        if (bShow)
         {
             if (bannerView != null)
             {
@@ -84,9 +84,9 @@ public class GoogleMobileAdsBanner : MonoBehaviour
     /// The callback is stored even when no interstitial is loaded and nothing is shown; it then
     /// runs on the next close event.
     /// </summary>
-    public void ShowInterstitial(GoogleMobileAdsRewarded.RewardResulVoidtDelegate r1In = null)
+    public void ShowInterstitial(GoogleMobileAdsRewarded.RewardResulVoidtDelegate adDoneCallbackIn = null)
     {
-        r1 = r1In;
+        adDoneCallback = adDoneCallbackIn;
         FirebaseAnalytics.LogEvent("show_interstitial");
         if ((interstitial != null) && interstitial.IsLoaded())
             interstitial.Show();
@@ -107,35 +107,35 @@ public class GoogleMobileAdsBanner : MonoBehaviour
         bannerView.OnAdClosed += HandleOnAdClosed;
         bannerView.OnAdLeavingApplication += HandleOnAdLeftApplication;
         // Load a banner ad.
-        AdRequest.Builder n1 = new AdRequest.Builder();
-        n1.AddTestDevice(GameGlobalsDS.cstrAdmobTestDevice);
-        AdRequest request = n1.Build();
+        AdRequest.Builder builder = new AdRequest.Builder();
+        builder.AddTestDevice(GameGlobalsDS.cstrAdmobTestDevice);
+        AdRequest request = builder.Build();
         bannerView.LoadAd(request);
     }
-    public void setPosition(AdPosition p1)
+    public void setPosition(AdPosition position)
     {
         if (bannerView != null)
         {
-            bannerView.SetPosition(p1);
+            bannerView.SetPosition(position);
         }
     }
 
     /// <summary>
     /// 0, 1 and 2 map to bottom left, centre and right; other values leave the position unchanged.
     /// </summary>
-    public void setPosition(int i1)
+    public void setPosition(int iPosition)
     {
         if (bannerView == null)
             return;
-        if (i1 == 0)
+        if (iPosition == 0)
         {
             bannerView.SetPosition(AdPosition.BottomLeft);
         }
-        else if (i1 == 1)
+        else if (iPosition == 1)
         {
             bannerView.SetPosition(AdPosition.Bottom);
         }
-        else if (i1 == 2)
+        else if (iPosition == 2)
         {
             bannerView.SetPosition(AdPosition.BottomRight);
         }
@@ -173,11 +173,11 @@ public class GoogleMobileAdsBanner : MonoBehaviour
     public void HandleOnAdClosed(object sender, System.EventArgs args)
     {
         print("HandleAdClosed event received");
-        if (r1 != null)
+        if (adDoneCallback != null)
         {
-            GoogleMobileAdsRewarded.RewardResulVoidtDelegate r1Done = r1;
-            r1 = null;
-            r1Done();
+            GoogleMobileAdsRewarded.RewardResulVoidtDelegate callback = adDoneCallback;
+            adDoneCallback = null;
+            callback();
         }
         RequestInterstitial();
     }
@@ -206,9 +206,9 @@ public class GoogleMobileAdsBanner : MonoBehaviour
         interstitial.OnAdClosed += HandleOnAdClosed;
         interstitial.OnAdLeavingApplication += HandleOnAdLeftApplication;
         // Load an interstitial ad.
-        AdRequest.Builder n1 = new AdRequest.Builder();
-        n1.AddTestDevice(GameGlobalsDS.cstrAdmobTestDevice);
-        AdRequest request = n1.Build();
+        AdRequest.Builder builder = new AdRequest.Builder();
+        builder.AddTestDevice(GameGlobalsDS.cstrAdmobTestDevice);
+        AdRequest request = builder.Build();
         interstitial.LoadAd(request);
 
 

@@ -15,7 +15,7 @@ public class GoogleMobileAdsRewarded : MonoBehaviour
 
     private RewardedAd rewardedAd;
 
-    RewardResulVoidtDelegate r1;
+    RewardResulVoidtDelegate adDoneCallback;
 
     void Awake()
     {
@@ -33,28 +33,28 @@ public class GoogleMobileAdsRewarded : MonoBehaviour
         rewardedAd.OnUserEarnedReward += HandleUserEarnedReward;
         // A shown video can't be shown again, so a new one is requested after each close.
         rewardedAd.OnAdClosed += HandleOnAdClosed;
-        AdRequest.Builder n1 = new AdRequest.Builder();
-        n1.AddTestDevice(GameGlobalsDS.cstrAdmobTestDevice);
-        rewardedAd.LoadAd(n1.Build());
+        AdRequest.Builder builder = new AdRequest.Builder();
+        builder.AddTestDevice(GameGlobalsDS.cstrAdmobTestDevice);
+        rewardedAd.LoadAd(builder.Build());
     }
 
     /// <summary>
     /// Shows the video when one is loaded; the callback runs when the reward is earned.
     /// </summary>
-    public bool showAd(RewardResulVoidtDelegate r1In)
+    public bool showAd(RewardResulVoidtDelegate adDoneCallbackIn)
     {
         if (!isVideoLoaded())
             return false;
-        r1 = r1In;
+        adDoneCallback = adDoneCallbackIn;
         rewardedAd.Show();
         return true;
     }
 
     public void HandleUserEarnedReward(object sender, System.EventArgs args)
     {
-        if (r1 != null)
+        if (adDoneCallback != null)
         {
-            r1();
+            adDoneCallback();
         }
     }
 

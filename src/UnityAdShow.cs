@@ -3,7 +3,7 @@ using UnityEngine.Advertisements;
 
 public class UnityAdShow : MonoBehaviour
 {
-    int i1;
+    int iUpdateCount;
     public const int AD_RESULT_NONE = -123;
     public const int AD_RESULT_FIN = 2;
     public const int AD_RESULT_SKIP = 1;
@@ -38,7 +38,7 @@ public class UnityAdShow : MonoBehaviour
         m_bTodoRewardedAd = bRewardedAd;
     }
     public void Update() {
-        i1++;
+        iUpdateCount++;
         // main codes calls triggers so code  in Update can do this
         if (sbToDoShowAdvert && !bShowingAd)
         {

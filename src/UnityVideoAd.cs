@@ -7,22 +7,22 @@ public class UnityVideoAd
 {
     public static UnityVideoAd instance = new UnityVideoAd();
 
-    GoogleMobileAdsRewarded.RewardResulVoidtDelegate r1;
+    GoogleMobileAdsRewarded.RewardResulVoidtDelegate adDoneCallback;
 
-    public bool showAd(GoogleMobileAdsRewarded.RewardResulVoidtDelegate r1In)
+    public bool showAd(GoogleMobileAdsRewarded.RewardResulVoidtDelegate adDoneCallbackIn)
     {
         if (!Advertisement.IsReady("rewardedVideo"))
             return false;
-        r1 = r1In;
+        adDoneCallback = adDoneCallbackIn;
         Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = HandleShowResult });
         return true;
     }
 
     void HandleShowResult(ShowResult result)
     {
-        if (result == ShowResult.Finished && r1 != null)
+        if (result == ShowResult.Finished && adDoneCallback != null)
         {
-            r1();
+            adDoneCallback();
         }
     }
 }
